@@ -88,8 +88,7 @@ public class BikeLocked : MonoBehaviour
 			if(GUI.Button(SelectR,"",BuyStyle))
 			{
 			
-				// The test is strictly greater: 500 credits cannot buy a 500 bike.
-				if(TotalCredits>BikePrice && locked)
+				if(TotalCredits>=BikePrice && locked)
 				{
 					
 					Camera.main.SendMessage("Buy");
