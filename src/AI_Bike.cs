@@ -203,6 +203,19 @@ public class AI_Bike : MonoBehaviour
 		transform.rotation = wayPoint.localRotation;
 		
 	}
+	// Sent by TriggerSpeed and backTrigger.
+	public void Turn(int val)
+	{
+		SteerInput = val;
+	}
+	public void Speed(int val)
+	{
+		mototrInput = val;
+	}
+	public void StopNow()
+	{
+		rigidbody.velocity = Vector3.zero;
+	}
 	/// <summary>
 	/// Plays the first entry of Acts and cuts torque to 15.
 	/// </summary>

@@ -24,7 +24,7 @@ public class CountDown : MonoBehaviour {
 	
 	public virtual void  Update (){
 		if(myPosition.isDone)GUIButtons.SetActive(false);
-		else GUIButtons.SetActive(true);
+		else if(countDown < 0)GUIButtons.SetActive(true);
 	}
 	public virtual IEnumerator StartRace (){
 		// Each bike is found by name; a missing object or component throws and stops the

@@ -109,8 +109,9 @@ namespace UnityEngine
 				b.awoken = true;
 				Invoke(b, "Awake");
 			}
-			foreach (var b in Live().Where(b => b.awoken && !b.started && b.enabled).ToList())
+			foreach (var b in Live().Where(b => b.awoken && !b.started).ToList())
 			{
+				if (!b.enabled) continue;
 				b.started = true;
 				Invoke(b, "Start");
 			}

@@ -5,7 +5,7 @@ using UnityEngine;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts from a clean world and builds what its level holds.</summary>
-public abstract class World
+public abstract partial class World
 {
 	protected World()
 	{
