@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static float time => (float)Host.clock;
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer }
 
 	public static class Application
 	{
@@ -111,7 +111,7 @@ namespace UnityEngine
 		public GUIStyle[] customStyles = new GUIStyle[0];
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit }
 
 	public static class GUI
 	{
@@ -143,14 +143,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class GUIElement : Behaviour { }
-
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text = "";
 	}
 
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
 		public bool HitTest(Vector3 screenPosition) => pixelInset.Contains(screenPosition);
@@ -197,7 +195,7 @@ namespace UnityEngine
 		public static void DrawSphere(Vector3 center, float radius) => Host.Spheres.Add((center, radius));
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	public class Rigidbody : Component
 	{
