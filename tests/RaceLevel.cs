@@ -29,7 +29,7 @@ public abstract partial class World
 			laps.checkPointArray = Enumerable.Range(0, 3).Select(i => Add<Collider>("Checkpoint" + i).gameObject.AddComponent<checkpoints>().transform).ToArray();
 			foreach (var letter in "ABC") Bike<AI_Bike>("MotoEnemy_" + letter, "Enemy", ground);
 			new GameObject("GUIButtons");
-			Camera().gameObject.AddComponent<SmoothFollow>().target = player.transform;
+			MainCamera().gameObject.AddComponent<SmoothFollow>().target = player.transform;
 		});
 		Host.LoadLevel("Race");
 	}

@@ -110,7 +110,7 @@ public class RaceTests : World
 	public void CrashAbove50DownsTheRiderThenResetsAndAutoDrivesItself()
 	{
 		Race();
-		var (p, fx) = (Player, UnityEngine.Camera.main.audio);
+		var (p, fx) = (Player, Camera.main.audio);
 		var rider = p.Anim.animation;
 		p.rigidbody.velocity = new Vector3(0, 0, 50 / 3f);
 		Host.Frame();
@@ -126,7 +126,7 @@ public class RaceTests : World
 		p.transform.position = new Vector3(10, 0, 60);
 		p.SendMessage("Auto");
 		Host.Frame();
-		Assert.Equal(("Win", 15f, true), (rider.playing, p.Torque, UnityEngine.Camera.main.GetComponent<BlurEffect>().enabled));
+		Assert.Equal(("Win", 15f, true), (rider.playing, p.Torque, Camera.main.GetComponent<BlurEffect>().enabled));
 		Assert.True(p.SteerInput < 0);
 	}
 
@@ -176,11 +176,11 @@ public class RaceTests : World
 		Host.Frame(65.5f);
 		Assert.Equal(new[] { "1/4", "0", "2/4", "60", "01:05:05" }, Labels);
 		Tap(Button(12));
-		Assert.Equal((0f, true, true), (Time.timeScale, AudioListener.pause, UnityEngine.Camera.main.GetComponent<BlurEffect>().enabled));
+		Assert.Equal((0f, true, true), (Time.timeScale, AudioListener.pause, Camera.main.GetComponent<BlurEffect>().enabled));
 		Host.Frame();
 		Assert.Equal("paused", Host.Textures.Single().texture.name);
 		Tap(Button(1));
-		Assert.Equal((1f, false, false), (Time.timeScale, AudioListener.pause, UnityEngine.Camera.main.GetComponent<BlurEffect>().enabled));
+		Assert.Equal((1f, false, false), (Time.timeScale, AudioListener.pause, Camera.main.GetComponent<BlurEffect>().enabled));
 		var old = Player;
 		(Application.platform, Hud.FinishDone) = (RuntimePlatform.Android, false);
 		Host.Press(KeyCode.Escape);
@@ -215,7 +215,7 @@ public class RaceTests : World
 		Finish(2);
 		Assert.Equal("finish", Host.Textures.Single().texture.name);
 		Assert.True(Player.auto);
-		Assert.Same(Rider("A").transform, UnityEngine.Camera.main.GetComponent<SmoothFollow>().target);
+		Assert.Same(Rider("A").transform, Camera.main.GetComponent<SmoothFollow>().target);
 		Host.Frames(61);
 		Assert.Equal(new[] { "You\t\t\t\t\t00:02:05", "N0", "N2", "N4" }, Labels);
 		Assert.Equal((20, 300, 2500), (PlayerPrefs.GetInt("XP"), PlayerPrefs.GetInt("Credits"), PlayerPrefs.GetInt("MyScore")));
@@ -242,7 +242,7 @@ public class RaceTests : World
 	public void CameraFollowsTheBikeAndOnLostTurnsToTheLeader()
 	{
 		Race();
-		var cam = UnityEngine.Camera.main.transform;
+		var cam = Camera.main.transform;
 		Host.Frames(300);
 		Assert.Equal((0f, -10f), (cam.position.x, cam.position.z));
 		Assert.Equal(5f, cam.position.y, 3);

@@ -28,8 +28,8 @@ public class ShopTests : World
 	[Fact]
 	public void SoundEffectsPlayAtTheirScale()
 	{
-		var audio = Camera();
-		foreach (var fx in new[] { "Click", "Buy", "Crash" }) UnityEngine.Camera.main.SendMessage(fx);
+		var audio = MainCamera();
+		foreach (var fx in new[] { "Click", "Buy", "Crash" }) Camera.main.SendMessage(fx);
 		Assert.Equal(new[] { ("click", 1f), ("buy", 1f), ("crash", 0.3f) }, audio.played.Select(p => (p.clip.name, p.scale)));
 	}
 
@@ -45,7 +45,7 @@ public class ShopTests : World
 	public void GarageSellsBikesForCreditsAndSelectsAnUnlockedOne()
 	{
 		PlayerPrefs.SetInt("Credits", 500);
-		var audio = Camera();
+		var audio = MainCamera();
 		var credits = Add<CreditManager>("CreditManager").gameObject.AddComponent<GarageGUI>();
 		credits.mySkin = Skin();
 		var red = Bike("CBR_Red", 0, 3, 0);
@@ -73,7 +73,7 @@ public class ShopTests : World
 	public void LockedBikeCannotBeSelected()
 	{
 		PlayerPrefs.SetString("R1", "Sold");
-		Camera();
+		MainCamera();
 		var r1 = Bike("R1", 500, 1, 200);
 		(r1.locked, r1.show) = (true, false);
 		Host.Frame();
@@ -85,7 +85,7 @@ public class ShopTests : World
 	public void RidersAreBoughtAndSelected()
 	{
 		PlayerPrefs.SetInt("Credits", 300);
-		var audio = Camera();
+		var audio = MainCamera();
 		Add<CreditManager>("CreditManager");
 		var p = Add<PlayerLocked>("P2");
 		(p.PlayerName, p.PlayerPrice, p.playerIndex, p.SelectR, p.mySkin) = ("Player_2", 300, 2, new Rect(0, 0, 50, 50), Skin());
@@ -112,7 +112,7 @@ public class ShopTests : World
 	public void TracksUnlockWithXpAndLoadWithTheirRewards()
 	{
 		PlayerPrefs.SetInt("XP", 100);
-		var audio = Camera();
+		var audio = MainCamera();
 		var t1 = Track("Track1", 0, 0);
 		var t2 = Track("Track2", 100, 200);
 		var t3 = Track("Track3", 500, 400);

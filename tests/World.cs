@@ -27,7 +27,7 @@ public abstract partial class World
 	protected static List<string> Labels => Host.Labels.Select(l => l.text).ToList();
 
 	/// <summary>The main camera with its sound effects and blur.</summary>
-	protected static AudioSource Camera()
+	protected static AudioSource MainCamera()
 	{
 		var cam = Add<Camera>("Main Camera", "MainCamera").gameObject;
 		var fx = cam.AddComponent<PlayFX>();
