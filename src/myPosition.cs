@@ -138,9 +138,11 @@ public class myPosition:MonoBehaviour
 		
 		if(myLap<5)
 		{
-		if(myBikeDist>Bike3Dist && Bike3Dist<Bike2Dist)
+		int ahead = (myBikeDist>Bike1Dist?1:0)+(myBikeDist>Bike2Dist?1:0)+(myBikeDist>Bike3Dist?1:0);
+		int behind = (myBikeDist<Bike1Dist?1:0)+(myBikeDist<Bike2Dist?1:0)+(myBikeDist<Bike3Dist?1:0);
+		if(ahead==1 && behind==2)
 			Position=3;
-		if(myBikeDist>Bike2Dist && Bike2Dist>Bike3Dist)
+		if(ahead==2 && behind==1)
 			Position=2;
 		if(myBikeDist>Bike1Dist && myBikeDist>Bike2Dist && myBikeDist>Bike3Dist)
 			Position=1;
@@ -170,9 +172,12 @@ public class myPosition:MonoBehaviour
 		if(myLap==5)
 		{
 			show=false;
+			if(once)
+			{
 			StartCoroutine(Finish());
 			AddPoints();
 			gameObject.SendMessage("Auto");
+			}
 		}
 	}
 	
@@ -334,13 +339,13 @@ public class myPosition:MonoBehaviour
 			if(PlayerPrefs.HasKey("MyScore"))
 			highscoreee = PlayerPrefs.GetInt("MyScore");
 		    else
-			highscoreee=0;
+			highscoreee=long.MaxValue;
 			long minutes = TimeMiliSec;
 			
 			
 			
 			
-			if(highscoreee<minutes)
+			if(minutes<highscoreee)
 			{
 				abc.SendMessage("submit_scores",TimeMiliSec);
 				PlayServices.SendMessage("SubmitScores",TimeMiliSec);

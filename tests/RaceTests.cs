@@ -195,8 +195,7 @@ public class RaceTests : World
 
 	static void Finish(int place)
 	{
-		Rider("A").myWayPoint = 5;
-		(Rider("B").myWayPoint, Rider("C").myWayPoint, Player.myWayPoint) = (2, 1, place == 2 ? 3 : 0);
+		(Rider("A").myWayPoint, Rider("B").myWayPoint, Rider("C").myWayPoint, Player.myWayPoint) = (1, 5, 2, place == 2 ? 3 : 0);
 		Host.Frame(5);
 		Host.Frame(5);
 		Hud.SendMessage("Getlaps", 5);
@@ -208,7 +207,7 @@ public class RaceTests : World
 	{
 		(myPosition.myXp, myPosition.myMoney) = (new[] { 30, 20, 10 }, new[] { 300, 200, 100 });
 		PlayerPrefs.SetInt("Credits", 100);
-		PlayerPrefs.SetInt("MyScore", 2499);
+		PlayerPrefs.SetInt("MyScore", 2501);
 		Race();
 		var ads = GameObject.Find("abc").GetComponent<AdsPlugin>();
 		ads.requested = 1;
@@ -221,6 +220,7 @@ public class RaceTests : World
 		Assert.Equal((20, 300, 2500), (PlayerPrefs.GetInt("XP"), PlayerPrefs.GetInt("Credits"), PlayerPrefs.GetInt("MyScore")));
 		Assert.Equal(2500, ads.scores.Single());
 		Assert.Equal(2500, GameObject.Find("PlayServices").GetComponent<PlayServicesPlugin>().scores.Single());
+		Assert.Single(Host.Log, "Finish Called");
 		Tap(Button(5));
 		Assert.Equal((1, 2, "Menu"), (ads.shown, ads.requested, Application.loadedLevelName));
 	}
@@ -228,14 +228,18 @@ public class RaceTests : World
 	[Fact]
 	public void FinishRestartLoadsTheRaceAgain()
 	{
-		PlayerPrefs.SetInt("MyScore", 9999);
 		Race();
 		Finish(4);
 		Host.Frames(61);
 		var old = Player;
 		Tap(Button(4));
 		Assert.NotSame(old, Player);
-		Assert.Empty(GameObject.Find("abc").GetComponent<AdsPlugin>().scores);
+		var scores = GameObject.Find("abc").GetComponent<AdsPlugin>().scores;
+		Assert.Equal(2500, scores.Single());
+		PlayerPrefs.SetInt("MyScore", 2499);
+		Finish(4);
+		Host.Frames(61);
+		Assert.Single(scores);
 	}
 
 	[Fact]
