@@ -62,8 +62,8 @@ public class AI_Bike : MonoBehaviour
 		else
 			rigidbody.angularDrag = 4;
 		
-		// Each physics step with both wheels airborne and stop false starts a Reset, which moves
-		// the bike to wayPoint after 1.5 s.
+		// Both wheels airborne with no Reset pending (stop) start one, which moves the bike to
+		// wayPoint after 1.5 s unless it has landed by then.
 		if(!WheelF.isGrounded && !WheelR.isGrounded && ! stop)
 			StartCoroutine(Reset());
 		
@@ -184,7 +184,7 @@ public class AI_Bike : MonoBehaviour
 	void GetWaypoints()
 	{
 		Transform[] waypointPositions = waypointContainer.GetComponentsInChildren<Transform>();
-		waypoints = waypointContainer.GetComponentsInChildren<Transform>(); 
+		waypoints = new Transform[waypointPositions.Length - 1];
 		int output = 0;
 		for (var waypointPosition = 0; waypointPosition<waypointPositions.Length; waypointPosition++) {
 			if (waypointPositions[waypointPosition]!=waypointContainer.transform) {
@@ -196,11 +196,13 @@ public class AI_Bike : MonoBehaviour
 	public bool stop = false;
 	IEnumerator Reset()
 	{
+		stop = true;
 		yield return new WaitForSeconds(1.5f);
-		
+		stop = false;
+		if(WheelF.isGrounded || WheelR.isGrounded)
+			yield break;
 		transform.position = wayPoint.position;
-		// The reset uses the waypoint's local rotation.
-		transform.rotation = wayPoint.localRotation;
+		transform.rotation = wayPoint.rotation;
 		
 	}
 	// Sent by TriggerSpeed and backTrigger.

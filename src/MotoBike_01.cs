@@ -362,7 +362,7 @@ public class MotoBike_01 : MonoBehaviour
     public void GetWaypoints()
     {
         Transform[] componentsInChildren = this.waypointContainer.GetComponentsInChildren<Transform>();
-        this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
+        this.waypoints = new Transform[componentsInChildren.Length - 1];
         int index = 0;
         foreach (Transform transform in componentsInChildren)
         {
@@ -404,7 +404,7 @@ public class MotoBike_01 : MonoBehaviour
         base.rigidbody.angularDrag = 0f;
         base.rigidbody.AddRelativeTorque(Vector3.zero);
         base.transform.position = this.wayPoint.position;
-        base.transform.rotation = this.wayPoint.localRotation;
+        base.transform.rotation = this.wayPoint.rotation;
         yield return new WaitForSeconds(1);
         this.WheelR.brakeTorque = 0f;
     }

@@ -49,6 +49,12 @@ public class RaceTests : World
 		Assert.Equal(70, a.transform.position.z);
 		Host.Frames(10);
 		Assert.Equal(new Vector3(0, 0, 50), a.transform.position);
+		a.transform.position = new Vector3(9, 9, 70);
+		Host.Frame();
+		Assert.Equal(70, a.transform.position.z);
+		a.WheelF.ground = a.WheelR.ground = GameObject.Find("Ground").collider;
+		Host.Frames(80);
+		Assert.Equal(70, a.transform.position.z);
 	}
 
 	static GUITexture Pad(int x)
