@@ -183,11 +183,11 @@ public class myPosition:MonoBehaviour
 	
 	public void OnGUI()
 	{
-		float ss = Screen.width /native_width;
-		float ss2 = Screen.height /native_height;
+		float rx = Screen.width /native_width;
+		float ry = Screen.height /native_height;
 		
 		GUI.matrix = Matrix4x4.TRS (new Vector3 (0,0,0), 
-                                    Quaternion.identity, new Vector3 (ss,ss2,1));
+                                    Quaternion.identity, new Vector3 (rx,ry,1));
 		
 		if(show)
 		{
@@ -201,8 +201,8 @@ public class myPosition:MonoBehaviour
 		
 		GUI.DrawTexture(SMR,Speedometer,ScaleMode.ScaleToFit,true);
         GUI.DrawTexture(SpeedR,SpeedTex,ScaleMode.ScaleToFit,true);
-		int mySpe = (int)(MotoBike_01.mySpeed*2);
-		GUI.Label(r4,mySpe.ToString(),mySkin.customStyles[2]);
+		int speed = (int)(MotoBike_01.mySpeed*2);
+		GUI.Label(r4,speed.ToString(),mySkin.customStyles[2]);
 		
 		
 		if(GUI.Button(PauseButtonR,string.Empty,PauseStyle))
@@ -335,17 +335,13 @@ public class myPosition:MonoBehaviour
 	{
 		if(once)
 		{
-			long highscoreee;
+			long highScore;
 			if(PlayerPrefs.HasKey("MyScore"))
-			highscoreee = PlayerPrefs.GetInt("MyScore");
+			highScore = PlayerPrefs.GetInt("MyScore");
 		    else
-			highscoreee=long.MaxValue;
-			long minutes = TimeMiliSec;
+			highScore=long.MaxValue;
 			
-			
-			
-			
-			if(minutes<highscoreee)
+			if(TimeMiliSec<highScore)
 			{
 				abc.SendMessage("submit_scores",TimeMiliSec);
 				PlayServices.SendMessage("SubmitScores",TimeMiliSec);
