@@ -49,8 +49,8 @@ public class SplashScreen : MonoBehaviour
 
     public void OnGUI()
     {
-        float x = (float)Screen.width / this.native_width;
-        float y = (float)Screen.height / this.native_height;
+        float x = Screen.width / this.native_width;
+        float y = Screen.height / this.native_height;
         GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(x, y, 1f));
         GUI.DrawTexture(new Rect(0f, 0f, this.native_width, this.native_height), this.background, ScaleMode.ScaleToFit, true, 0f);
         if (Time.time % 1f < 0.7f)

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -91,18 +90,18 @@ public class TrackGUI : MonoBehaviour
 
     public void OnGUI()
     {
-        float x = (float)Screen.width / this.native_width;
-        float y = (float)Screen.height / this.native_height;
+        float x = Screen.width / this.native_width;
+        float y = Screen.height / this.native_height;
         GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(x, y, 1f));
         GUI.DrawTexture(this.TrackR, this.Track, ScaleMode.ScaleToFit, true, 0f);
         GUI.DrawTexture(this.PrizeR, this.PrizeTex, ScaleMode.ScaleToFit, true, 0f);
-        GUI.Label(this.LabelR1, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("$ ", this.Money[0].ToString()), "  XP: "), this.XP[0].ToString()), this.mySkin.customStyles[9]);
-        GUI.Label(this.LabelR2, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("$ ", this.Money[1].ToString()), "  XP: "), this.XP[1].ToString()), this.mySkin.customStyles[9]);
-        GUI.Label(this.LabelR3, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("$ ", this.Money[2].ToString()), "  XP: "), this.XP[2].ToString()), this.mySkin.customStyles[9]);
+        GUI.Label(this.LabelR1, "$ " + this.Money[0] + "  XP: " + this.XP[0], this.mySkin.customStyles[9]);
+        GUI.Label(this.LabelR2, "$ " + this.Money[1] + "  XP: " + this.XP[1], this.mySkin.customStyles[9]);
+        GUI.Label(this.LabelR3, "$ " + this.Money[2] + "  XP: " + this.XP[2], this.mySkin.customStyles[9]);
         if (this.show)
         {
             GUI.DrawTexture(this.LockR, this.Lock, ScaleMode.ScaleToFit, true, 0f);
-            GUI.Label(this.LabelR4, RuntimeServices.op_Addition(RuntimeServices.op_Addition("To Unlock: \n", this.myXP.ToString()), " XP Needed"), this.mySkin.customStyles[9]);
+            GUI.Label(this.LabelR4, "To Unlock: \n" + this.myXP + " XP Needed", this.mySkin.customStyles[9]);
         }
         if (!this.show && GUI.Button(this.SelectR, string.Empty, this.SelectStyle) && !this.locked)
         {
