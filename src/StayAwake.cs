@@ -7,7 +7,7 @@ public class StayAwake : MonoBehaviour
 {
     public void Start()
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     public void Update()
