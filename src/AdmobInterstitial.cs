@@ -22,19 +22,16 @@ public class AdmobInterstitial : MonoBehaviour
     public void Awake()
     {
         AdmobInterstitial.s_Controller = this;
-        AdmobInterstitial.jo = new AndroidJavaObject("com.example.googleplayplugin.playads", new object[0]);
-        AdmobInterstitial.jo.Call("playintads", new object[]
-        {
-            AdmobInterstitial.InterUnit_Id
-        });
+        AdmobInterstitial.jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
+        AdmobInterstitial.jo.Call("playintads", AdmobInterstitial.InterUnit_Id);
     }
 
     public void Update()
     {
-        if (AdmobInterstitial.jo.Call<bool>("isInterstitialLoaded", new object[0]) && this.bol_)
+        if (AdmobInterstitial.jo.Call<bool>("isInterstitialLoaded") && this.bol_)
         {
             this.bol_ = false;
-            AdmobInterstitial.jo.Call("displayInterstitial", new object[0]);
+            AdmobInterstitial.jo.Call("displayInterstitial");
         }
     }
 }
