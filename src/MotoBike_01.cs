@@ -99,7 +99,7 @@ public class MotoBike_01 : MonoBehaviour
             GUI.DrawTexture(this.PauseR, this.PauseTex, ScaleMode.ScaleToFit, true, 0f);
             if (GUI.Button(this.UpR, string.Empty, this.ResetStyle))
             {
-                this.StartCoroutine_Auto(this.Reset());
+                this.StartCoroutine(this.Reset());
             }
         }
     }
@@ -192,7 +192,7 @@ public class MotoBike_01 : MonoBehaviour
             this.reset_counter++;
             if (this.reset_counter > 25)
             {
-                this.StartCoroutine_Auto(this.Reset());
+                this.StartCoroutine(this.Reset());
             }
         }
         else
@@ -394,7 +394,7 @@ public class MotoBike_01 : MonoBehaviour
             this.stop = false;
             base.rigidbody.WakeUp();
             this.Anim.animation.Play("DriveLoop");
-            this.StartCoroutine_Auto(this.Reset());
+            this.StartCoroutine(this.Reset());
         }
     }
 

@@ -8,7 +8,7 @@ public class StartAnim : MonoBehaviour
 {
     public void Start()
     {
-        this.StartCoroutine_Auto(this.PlayAnim());
+        this.StartCoroutine(this.PlayAnim());
     }
 
     public void Update()

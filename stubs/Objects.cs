@@ -113,8 +113,6 @@ namespace UnityEngine
 			if (!c.done) Host.coroutines.Add(c);
 			return c;
 		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 	}
 
 	public sealed class WaitForSeconds
