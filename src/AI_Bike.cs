@@ -67,42 +67,42 @@ public class AI_Bike : MonoBehaviour
 		if(!WheelF.isGrounded && !WheelR.isGrounded && ! stop)
 			StartCoroutine(Reset());
 		
-		RaycastHit hit = new RaycastHit();
-		Vector3 wheelPos = WheelF.transform.TransformPoint(WheelF.center);
+		RaycastHit frontHit = new RaycastHit();
+		Vector3 frontCenter = WheelF.transform.TransformPoint(WheelF.center);
 		// The ray reaches suspension travel plus radius, so a hit means the tyre touches ground
 		// and the mesh sits one radius above it; otherwise it hangs at full extension.
-		if (Physics.Raycast(wheelPos, -WheelF.transform.up, out hit, 
+		if (Physics.Raycast(frontCenter, -WheelF.transform.up, out frontHit, 
 			(WheelF.suspensionDistance + WheelF.radius)))
 		{
-			WFmesh.transform.position = hit.point + WheelF.transform.up * WheelF.radius;
+			WFmesh.transform.position = frontHit.point + WheelF.transform.up * WheelF.radius;
 		}
 		else
 		{
-			WFmesh.transform.position = wheelPos - WheelF.transform.up * WheelF.suspensionDistance;
+			WFmesh.transform.position = frontCenter - WheelF.transform.up * WheelF.suspensionDistance;
 		}
 		WFmesh.transform.rotation = WheelF.transform.rotation * 
 			Quaternion.Euler(RotVal1, WheelF.steerAngle , 0);
 		// rpm * 6 gives degrees per second (360 / 60); e.g. 100 rpm spins 600 degrees per second.
 		RotVal1 += WheelF.rpm * 6 * Time.deltaTime;
-		WheelHit hit1 = new WheelHit();
-		WheelF.GetGroundHit(out hit1);
+		WheelHit frontGroundHit = new WheelHit();
+		WheelF.GetGroundHit(out frontGroundHit);
 		
-		RaycastHit hit2 = new RaycastHit();
-		Vector3 wheelPos2 = WheelR.transform.TransformPoint(WheelR.center);
-		if (Physics.Raycast(wheelPos2, -WheelR.transform.up, out hit2, 
+		RaycastHit rearHit = new RaycastHit();
+		Vector3 rearCenter = WheelR.transform.TransformPoint(WheelR.center);
+		if (Physics.Raycast(rearCenter, -WheelR.transform.up, out rearHit, 
 			(WheelR.suspensionDistance + WheelR.radius)))
 		{
-			WRmesh.transform.position = hit2.point + WheelR.transform.up * WheelR.radius;
+			WRmesh.transform.position = rearHit.point + WheelR.transform.up * WheelR.radius;
 		}
 		else
 		{
-			WRmesh.transform.position = wheelPos2 - WheelR.transform.up * WheelR.suspensionDistance;
+			WRmesh.transform.position = rearCenter - WheelR.transform.up * WheelR.suspensionDistance;
 		}
 		WRmesh.transform.rotation = WheelR.transform.rotation * 
 			Quaternion.Euler(RotVal2, WheelR.steerAngle , 0);
 		RotVal2 += WheelR.rpm * 6 * Time.deltaTime;
-		WheelHit hit3 = new WheelHit();
-		WheelR.GetGroundHit(out hit3);
+		WheelHit rearGroundHit = new WheelHit();
+		WheelR.GetGroundHit(out rearGroundHit);
 		// Pitch follows rear rpm over MaxSpeed; e.g. 200 rpm at the default 400 gives 0.5.
 		audio.pitch = (WheelR.rpm/MaxSpeed);
 	}
@@ -185,11 +185,11 @@ public class AI_Bike : MonoBehaviour
 	{
 		Transform[] waypointPositions = waypointContainer.GetComponentsInChildren<Transform>();
 		waypoints = new Transform[waypointPositions.Length - 1];
-		int output = 0;
-		for (var waypointPosition = 0; waypointPosition<waypointPositions.Length; waypointPosition++) {
-			if (waypointPositions[waypointPosition]!=waypointContainer.transform) {
-				waypoints[output] = waypointPositions[waypointPosition]; 
-				output ++;
+		int index = 0;
+		for (var i = 0; i<waypointPositions.Length; i++) {
+			if (waypointPositions[i]!=waypointContainer.transform) {
+				waypoints[index] = waypointPositions[i]; 
+				index ++;
 			}
 		}
 	}

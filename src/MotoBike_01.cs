@@ -154,11 +154,11 @@ public class MotoBike_01 : MonoBehaviour
                 base.rigidbody.AddRelativeTorque(Vector3.forward * -550f * this.SteerInput);
             }
         }
-        RaycastHit wFmesh = default(RaycastHit);
+        RaycastHit frontHit = default(RaycastHit);
         Vector3 frontCenter = this.WheelF.transform.TransformPoint(this.WheelF.center);
-        if (Physics.Raycast(frontCenter, -this.WheelF.transform.up, out wFmesh, this.WheelF.suspensionDistance + this.WheelF.radius))
+        if (Physics.Raycast(frontCenter, -this.WheelF.transform.up, out frontHit, this.WheelF.suspensionDistance + this.WheelF.radius))
         {
-            this.WFmesh.transform.position = wFmesh.point + this.WheelF.transform.up * this.WheelF.radius;
+            this.WFmesh.transform.position = frontHit.point + this.WheelF.transform.up * this.WheelF.radius;
         }
         else
         {
@@ -166,13 +166,13 @@ public class MotoBike_01 : MonoBehaviour
         }
         this.WFmesh.transform.rotation = this.WheelF.transform.rotation * Quaternion.Euler(this.RotVal1, this.WheelF.steerAngle, 0f);
         this.RotVal1 += this.WheelF.rpm * 6f * Time.deltaTime;
-        WheelHit wheelHit = default(WheelHit);
-        this.WheelF.GetGroundHit(out wheelHit);
-        RaycastHit wRmesh = default(RaycastHit);
+        WheelHit frontGroundHit = default(WheelHit);
+        this.WheelF.GetGroundHit(out frontGroundHit);
+        RaycastHit rearHit = default(RaycastHit);
         Vector3 rearCenter = this.WheelR.transform.TransformPoint(this.WheelR.center);
-        if (Physics.Raycast(rearCenter, -this.WheelR.transform.up, out wRmesh, this.WheelR.suspensionDistance + this.WheelR.radius))
+        if (Physics.Raycast(rearCenter, -this.WheelR.transform.up, out rearHit, this.WheelR.suspensionDistance + this.WheelR.radius))
         {
-            this.WRmesh.transform.position = wRmesh.point + this.WheelR.transform.up * this.WheelR.radius;
+            this.WRmesh.transform.position = rearHit.point + this.WheelR.transform.up * this.WheelR.radius;
         }
         else
         {
@@ -180,8 +180,8 @@ public class MotoBike_01 : MonoBehaviour
         }
         this.WRmesh.transform.rotation = this.WheelR.transform.rotation * Quaternion.Euler(this.RotVal2, this.WheelR.steerAngle, 0f);
         this.RotVal2 += this.WheelR.rpm * 6f * Time.deltaTime;
-        WheelHit rearWheelHit = default(WheelHit);
-        this.WheelR.GetGroundHit(out rearWheelHit);
+        WheelHit rearGroundHit = default(WheelHit);
+        this.WheelR.GetGroundHit(out rearGroundHit);
         base.audio.pitch = this.WheelR.rpm / this.MaxSpeed;
     }
 
@@ -327,7 +327,7 @@ public class MotoBike_01 : MonoBehaviour
 
     public void NavigateTowardsWaypoint()
     {
-        Vector3 vector = base.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, base.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
+        Vector3 pos = base.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, base.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
         if (this.currentWaypoint > 0)
         {
             this.wayPoint = this.waypoints[this.currentWaypoint - 1];
@@ -338,17 +338,17 @@ public class MotoBike_01 : MonoBehaviour
         }
         if (this.auto)
         {
-            this.SteerInput = vector.x / vector.magnitude;
+            this.SteerInput = pos.x / pos.magnitude;
             if (Mathf.Abs(this.SteerInput) < 0.5f)
             {
-                this.mototrInput = vector.z / vector.magnitude - Mathf.Abs(this.SteerInput);
+                this.mototrInput = pos.z / pos.magnitude - Mathf.Abs(this.SteerInput);
             }
             else
             {
                 this.mototrInput = 0.5f;
             }
         }
-        if (vector.magnitude < 15f)
+        if (pos.magnitude < 15f)
         {
             this.currentWaypoint++;
             this.myWayPoint++;
@@ -361,14 +361,14 @@ public class MotoBike_01 : MonoBehaviour
 
     public void GetWaypoints()
     {
-        Transform[] componentsInChildren = this.waypointContainer.GetComponentsInChildren<Transform>();
-        this.waypoints = new Transform[componentsInChildren.Length - 1];
+        Transform[] waypointPositions = this.waypointContainer.GetComponentsInChildren<Transform>();
+        this.waypoints = new Transform[waypointPositions.Length - 1];
         int index = 0;
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform waypoint in waypointPositions)
         {
-            if (transform != this.waypointContainer.transform)
+            if (waypoint != this.waypointContainer.transform)
             {
-                this.waypoints[index] = transform;
+                this.waypoints[index] = waypoint;
                 index++;
             }
         }
