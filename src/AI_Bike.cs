@@ -39,7 +39,7 @@ public class AI_Bike : MonoBehaviour
 		GetWaypoints();
 		// The centre of mass comes from CoM's local position, so the CoM child must sit in the
 		// bike's own space.
-		rigidbody.centerOfMass = new Vector3(CoM.localPosition.x, CoM.localPosition.y, CoM.localPosition.z);
+		rigidbody.centerOfMass = CoM.localPosition;
 		rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 	}
 	public GameObject backtrigger;

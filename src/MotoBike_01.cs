@@ -109,7 +109,7 @@ public class MotoBike_01 : MonoBehaviour
         mySpeed = 0f;
         this.waypointContainer = GameObject.Find("Waypoints");
         this.GetWaypoints();
-        base.rigidbody.centerOfMass = new Vector3(this.CoM.localPosition.x, this.CoM.localPosition.y, this.CoM.localPosition.z);
+        base.rigidbody.centerOfMass = this.CoM.localPosition;
         base.rigidbody.interpolation = RigidbodyInterpolation.Interpolate;
     }
 
@@ -277,12 +277,8 @@ public class MotoBike_01 : MonoBehaviour
                 this.SteerAngle = 25f;
             }
         }
-        Touch[] touches = Input.touches;
-        int i = 0;
-        int count = touches.Length;
-        while (i < count)
+        foreach (Touch touch in Input.touches)
         {
-            Touch touch = touches[i];
             if (touch.phase == TouchPhase.Stationary && this.myfarword.HitTest(touch.position))
             {
                 this.mototrInput = 1f;
@@ -315,7 +311,6 @@ public class MotoBike_01 : MonoBehaviour
             {
                 this.SteerInput = 0f;
             }
-            i++;
         }
         if (this.auto)
         {
