@@ -94,8 +94,7 @@ public class BikeLocked : MonoBehaviour
 					Camera.main.SendMessage("Buy");
 					PlayerPrefs.SetString(BikeName,"Unlocked");
 					// Cast back to int because PlayerPrefs stores ints.
-					int NewValue = ( int )( TotalCredits - BikePrice );
-					PlayerPrefs.SetInt("Credits",NewValue );
+					PlayerPrefs.SetInt("Credits",( int )( TotalCredits - BikePrice ));
 					locked = false;
 					// Refreshes CreditManager so GarageGUI shows the new total.
 					creditManager.GetComponent<CreditManager>().UpdateCredits();

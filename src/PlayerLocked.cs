@@ -76,11 +76,10 @@ public class PlayerLocked : MonoBehaviour {
 		
 		if(GUI.Button(SelectR,string.Empty,BuyStyle)){
 			// TotalCredits is read once in Start. Example: 1000 credits and price 750 save 250.
-			if(TotalCredits >= PlayerPrice && locked == true){
+			if(TotalCredits >= PlayerPrice && locked){
 				Camera.main.SendMessage("Buy");
 				PlayerPrefs.SetString(PlayerName,"Unlocked");
-				int tempAmt = TotalCredits - PlayerPrice;
-				PlayerPrefs.SetInt("Credits", tempAmt);
+				PlayerPrefs.SetInt("Credits", TotalCredits - PlayerPrice);
 				locked = false;
 				creditManager.GetComponent<CreditManager>().UpdateCredits();
 				show = false;
