@@ -35,16 +35,16 @@ public class CountDown : MonoBehaviour {
 		GameObject autoCar_3 = GameObject.Find("MotoEnemy_C");
 		MotoBike_01 drivingScript = car.GetComponent<MotoBike_01>();
 		
-		AI_Bike Truck_1_Script = autoCar_1.GetComponent<AI_Bike>();
-		AI_Bike Truck_2_Script = autoCar_2.GetComponent<AI_Bike>();
-		AI_Bike Truck_3_Script = autoCar_3.GetComponent<AI_Bike>();
+		AI_Bike autoCar_1_Script = autoCar_1.GetComponent<AI_Bike>();
+		AI_Bike autoCar_2_Script = autoCar_2.GetComponent<AI_Bike>();
+		AI_Bike autoCar_3_Script = autoCar_3.GetComponent<AI_Bike>();
 	
 		GUIButtons.SetActive(false);
 		// Disable the scripts so the cars can't move
 		drivingScript.enabled = false ;
-		Truck_1_Script.enabled = false;
-		Truck_2_Script.enabled = false;
-		Truck_3_Script.enabled = false;
+		autoCar_1_Script.enabled = false;
+		autoCar_2_Script.enabled = false;
+		autoCar_3_Script.enabled = false;
 		
 		audio.PlayOneShot(StartAudio,.6f);
 		countDown = countMax;
@@ -62,9 +62,9 @@ public class CountDown : MonoBehaviour {
 		LabelText = string.Empty;
 		GUIButtons.SetActive(true);
 		drivingScript.enabled = true;
-		Truck_1_Script.enabled = true;
-		Truck_2_Script.enabled = true;
-		Truck_3_Script.enabled = true;
+		autoCar_1_Script.enabled = true;
+		autoCar_2_Script.enabled = true;
+		autoCar_3_Script.enabled = true;
 	}
 	
 	public virtual void  OnGUI (){
