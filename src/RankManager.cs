@@ -39,14 +39,14 @@ public class RankManager : MonoBehaviour {
 		dist[3] = Val;	
 	}
 	
-	// Returns Max value in the Array
-	public virtual int MaxValue ( float[] intArray  ){
-		var maxVal =  intArray[0];
+	// Returns the index of the largest value in the array
+	public virtual int MaxValue ( float[] values  ){
+		var maxVal =  values[0];
 		int index = 0;
 		
-		for( var i = 1; i < intArray.Length; i++){
-			if(intArray[i] > maxVal ){
-				maxVal = intArray[i];
+		for( var i = 1; i < values.Length; i++){
+			if(values[i] > maxVal ){
+				maxVal = values[i];
 				index = i;
 			}
 		}
