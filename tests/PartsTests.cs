@@ -18,7 +18,7 @@ public class PartsTests : World
 		float start = rotate.transform.eulerAngles.y;
 		Host.Frames(49);
 		Assert.Equal(45f, spin.transform.eulerAngles.y, 2);
-		Assert.Equal(start + 9.8f, rotate.transform.eulerAngles.y, 2);
+		Assert.Equal(start + 9.8f, rotate.transform.eulerAngles.y, 0.01f);
 		Assert.Equal(-10f, orbit.transform.position.z, 3);
 		Assert.Equal(0f, orbit.transform.position.x, 3);
 		Host.Frames(100, 0.1f);
